@@ -132,6 +132,7 @@ public class AdsManager : MonoBehaviour
     {
 
         MobileAds.Initialize(AdmobAppId);
+        RequestInterstitial();
 
 
         InitAdmobBanner();

@@ -34,9 +34,18 @@ public class MainMenuController : MonoBehaviour
     void Start()
     {
         MMC = GetComponent<MainMenuController>();
+        Time.timeScale = 1;
         Screen.SetResolution(1024, 576, true);
         LevelsUnlocked = PlayerPrefs.GetInt("LevelsUnlocked", 1);
         FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+        if (DirectLS)
+        {
+            // Back from a level: straight to the level selection; the items open on Back.
+            DirectLS = false;
+            MMPanel.SetActive(false);
+            LSPanel.SetActive(true);
+        }
+        else
         for (int i = 0; i < MMItems.Length; i++)
         {
             // Each item's PlayAnim is invoked after that item's own delay, so the entrance

@@ -21,8 +21,7 @@ public class UIController : MonoBehaviour
 
     public GameObject vehicleControls;
     /// <summary>
-    /// Static, so the value outlives scene reloads; Start resets it to true after ChangeDriveInput
-    /// has already flipped it.
+    /// Static, so the value outlives scene reloads; Start sets it to true before flipping it.
     /// </summary>
     public static bool isSteering = true;
     // Car Steer UI
@@ -92,8 +91,8 @@ public class UIController : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // Called before isSteering is reset below, so it flips whatever value the static held,
-        // which shows the button controls on a fresh launch.
+        // Every level opens on the button controls.
+        isSteering = true;
         ChangeDriveInput ();
 
         // The level starts frozen; the intro panel or cutscene flow is expected to restore the
@@ -102,7 +101,6 @@ public class UIController : MonoBehaviour
         PlayerPrefs.SetInt ("GPToLS", 0);
 
         gm = GameManager.GM;
-        isSteering = true;
         StartCoroutine("StartingShashka");
         Cursor.visible = true;
 

@@ -13,9 +13,9 @@ public class hintLoading : MonoBehaviour {
     public int hintsIndex;
     public bool isLinear;
 
-    void Start()
+    void OnEnable()
     {
-        
+        StartCoroutine(ShowHints());
     }
 
     public IEnumerator ShowHints()
@@ -45,5 +45,6 @@ public class hintLoading : MonoBehaviour {
         {
             hintsIndex = -1;
         }
+        StartCoroutine(ShowHints());
     }
 }
