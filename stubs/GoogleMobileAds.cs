@@ -1,4 +1,4 @@
-// Stand-in for the AdMob SDK (GoogleMobileAds.Api): a load completes on a later frame, and fails with a message when the ad unit id is empty; nothing is shown but printed lines.
+// Stand-in for the AdMob SDK (GoogleMobileAds.Api): a load completes half a second later, and fails with a message when the ad unit id is empty; nothing is shown but printed lines.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +8,8 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
+        internal const float LoadTime = 0.5f;
+
         public static void Initialize(string appId) => Engine.Say("AdMob initialised with " + appId);
     }
 
@@ -53,7 +55,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Engine.Say("AdMob interstitial " + id + " requested " + request);
-            Engine.Later(() => loaded = id != "");
+            Engine.Later(MobileAds.LoadTime, () => loaded = id != "");
         }
 
         public bool IsLoaded() => loaded;
@@ -77,7 +79,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Engine.Say("AdMob banner " + id + " requested " + request);
-            Engine.Later(() =>
+            Engine.Later(MobileAds.LoadTime, () =>
             {
                 if (destroyed) return;
                 if (id == "")

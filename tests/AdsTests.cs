@@ -25,7 +25,7 @@ public class AdsTests
     {
         Load(0);
         Ads.AllAdsInit(true);
-        Engine.Run(0.2f);
+        Engine.Run(0.1f);
         Assert.Equal(1, Said("AdMob initialised with admob-app"));
         Assert.Equal(1, Said("AdMob interstitial admob-interstitial requested color_bg=9B30FF"));
         Assert.Equal(1, Said("AdMob banner admob-banner requested"));
@@ -48,7 +48,7 @@ public class AdsTests
     {
         Load(0);
         Ads.AllAdsInit(true);
-        Engine.Run(0.1f);
+        Engine.Run(0.5f);
         Ads.ShowAdmobInterstitial();
         Assert.Equal(1, Said("AdMob interstitial admob-interstitial shown"));
         Assert.Equal(2, Said("AdMob interstitial admob-interstitial requested"));
@@ -58,9 +58,7 @@ public class AdsTests
     public void AnUnloadedInterstitialFallsBackOncePerTenthOfASecond()
     {
         Load(0);
-        Ads.AdmobInterstitialId = "";
         Ads.AllAdsInit(true);
-        Engine.Run(0.1f);
         Ads.ShowAdmobInterstitial();
         Ads.ShowAdmobInterstitial();
         Assert.Equal(1, Said("zys------------------------15"));
@@ -74,7 +72,7 @@ public class AdsTests
     {
         Load(0);
         Ads.AllAdsInit(true);
-        Engine.Run(0.2f);
+        Engine.Run(0.6f);
         Assert.Equal(1, Said("AdMob banner admob-banner hidden"));
         Ads.ShowAdmobBanner();
         Ads.ShowAdmobBannerLarge();
@@ -94,7 +92,7 @@ public class AdsTests
         Load(0);
         Ads.AdmobBannerId = "";
         Ads.AllAdsInit(true);
-        Engine.Run(0.2f);
+        Engine.Run(0.6f);
         Assert.Equal(1, Said("HandleFailedToReceiveAd event received with message: no ad unit id"));
     }
 
