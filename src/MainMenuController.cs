@@ -72,8 +72,8 @@ public class MainMenuController : MonoBehaviour
         if(PlayerPrefs.GetInt("ShowAds") == 0)
         {
             yield return new WaitForSeconds(0f);
+            ConsoliAds.Instance.ShowInterstitial(0);
         }
-        ConsoliAds.Instance.ShowInterstitial(0);
     }
 
     public void PlayButton()
@@ -125,7 +125,10 @@ public class MainMenuController : MonoBehaviour
     public IEnumerator loading1Ad()
     {
         yield return new WaitForSeconds(0f);
-        ConsoliAds.Instance.ShowInterstitial(1);
+        if (PlayerPrefs.GetInt("ShowAds") == 0)
+        {
+            ConsoliAds.Instance.ShowInterstitial(1);
+        }
         Debug.Log("Loading 1");
     }
 
@@ -217,6 +220,7 @@ public class MainMenuController : MonoBehaviour
     public void UnlockedAllLevels()
     {
         PlayerPrefs.SetInt("LevelsUnlocked", allLevels.Length);
+        LevelsUnlocked = allLevels.Length;
        
             for (int i = 0; i < allLevels.Length; i++)
         {

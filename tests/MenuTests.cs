@@ -73,6 +73,8 @@ public class MenuTests
         Menu.UnlockedAllLevels();
         Assert.Equal(10, PlayerPrefs.GetInt("LevelsUnlocked"));
         Assert.True(Get<Button>("Level10").interactable);
+        Menu.RewardComplete();
+        Assert.Equal(10, PlayerPrefs.GetInt("LevelsUnlocked"));
     }
 
     [Fact]
