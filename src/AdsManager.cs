@@ -106,8 +106,9 @@ public class AdsManager : MonoBehaviour
         Vungleinit();
         AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         // Asks the current Android activity to run its ShowInterstitial method with one argument,
-        // 0. That method must exist on the activity, or the call fails at runtime.
-        currentActivity.Call("ShowInterstitial", new object[] { 0 });
+        // 0, while ads are on. That method must exist on the activity, or the call fails at runtime.
+        if (PlayerPrefs.GetInt("ShowAds") == 0)
+            currentActivity.Call("ShowInterstitial", new object[] { 0 });
     }
 
     public void RemoveLogs()
@@ -277,11 +278,9 @@ public class AdsManager : MonoBehaviour
 
         AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 
-        // The native interstitial is requested before the "ShowAds" check, so it runs even when
-        // ads are turned off.
-        currentActivity.Call("ShowInterstitial", new object[] {} );
         if (PlayerPrefs.GetInt("ShowAds") == 0)
         {
+            currentActivity.Call("ShowInterstitial", new object[] {} );
             print("CallBannerLarge");
 
             if (PlayerPrefs.GetInt("ShowAds") != 1)
@@ -348,8 +347,10 @@ public class AdsManager : MonoBehaviour
 
         AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 
-        // The native interstitial is requested here too, before both banners are hidden.
-        currentActivity.Call("ShowInterstitial", new object[] { });
+        // The native interstitial is requested here too while ads are on, before both banners are
+        // hidden.
+        if (PlayerPrefs.GetInt("ShowAds") == 0)
+            currentActivity.Call("ShowInterstitial", new object[] { });
         Debug.LogError("zys------------------------13");
         if (admobBanner != null)
         {
@@ -449,13 +450,15 @@ public class AdsManager : MonoBehaviour
 
         // Calls the activity method by name, so that method must exist on the current Android
         // activity.
-        currentActivity.Call("ShowFullVideoAd");
+        if (PlayerPrefs.GetInt("ShowAds") == 0)
+            currentActivity.Call("ShowFullVideoAd");
     }
     public void ShowBannerAd()
     {
         Debug.LogError("zys------------------------777777777777");
         AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 
-        currentActivity.Call("ShowBannerAd");
+        if (PlayerPrefs.GetInt("ShowAds") == 0)
+            currentActivity.Call("ShowBannerAd");
     }
 }

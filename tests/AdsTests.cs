@@ -44,6 +44,24 @@ public class AdsTests
     }
 
     [Fact]
+    public void AdsTurnedOffCallNoInterstitialOrBanner()
+    {
+        Load(0);
+        PlayerPrefs.SetInt("ShowAds", 1);
+        Engine.Lines.Clear();
+        Ads.AllAdsInit(true);
+        Ads.ShowAdmobBannerLarge();
+        var menu = Get<MainMenuController>("Menu");
+        menu.CallMainMenuAd();
+        menu.PlayButton();
+        Engine.Run(30);
+        menu.LoadLevel(1);
+        Engine.Run(4.5f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, Said("ShowInterstitial") + Said("ConsoliAds") + Said("ShowBannerAd") + Said("ShowFullVideoAd"));
+    }
+
+    [Fact]
     public void ALoadedInterstitialShowsAndTheNextIsRequested()
     {
         Load(0);
